@@ -1,0 +1,18 @@
+#region Using Statements
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+#endregion
+
+namespace BurgerJack
+{
+    public class ConfirmPrompt : Prompt
+    {
+        public ConfirmPrompt()
+            : base(PromptButton.A, "Confirm")
+        {
+
+        }
+    }
+}

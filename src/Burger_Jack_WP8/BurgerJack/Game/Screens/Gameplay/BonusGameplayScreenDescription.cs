@@ -1,0 +1,11 @@
+namespace BurgerJack
+{
+    public class BonusGameplayScreenDescription : BaseScreenDescription
+    {
+        public TimeOfDay TimeOfDay;
+
+        public bool ShowIceCreamMachine;
+
+        public float ArrowBlinkSeconds;
+    }
+}

@@ -1,0 +1,8 @@
+namespace BurgerJack
+{
+	public class HighScore
+	{
+		public string Gamertag;
+		public int Score;
+	}
+}

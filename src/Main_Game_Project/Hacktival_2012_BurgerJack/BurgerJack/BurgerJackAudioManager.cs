@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+
+namespace BurgerJack
+{
+    public class BurgerJackAudioManager : GameComponent, IBurgerJackAudioService
+    {
+        #region Fields
+
+        AudioEngine ae;
+
+        WaveBank mwb;
+        SoundBank msb;
+
+        WaveBank swb;
+        SoundBank ssb;
+        
+        Dictionary<int, string> musicCueNames;
+        Dictionary<int, string> soundCueNames;
+        
+        Cue musicCue;
+
+        AudioCategory gameplayCategory;
+        AudioCategory cutsceneCategory;
+
+        #endregion
+
+        #region Constructor
+
+        public BurgerJackAudioManager(Game game)
+            : base(game)
+        {
+            //
+            // Add cues to the list
+            //
+            
+            // Music cues:
+            musicCueNames = new Dictionary<int, string>();
+            musicCueNames.Add((int)BurgerJackMusic.Menu, "Menu");
+            musicCueNames.Add((int)BurgerJackMusic.Morning, "Morning");
+            musicCueNames.Add((int)BurgerJackMusic.Noon, "Noon");
+            musicCueNames.Add((int)BurgerJackMusic.Night, "Night");
+            musicCueNames.Add((int)BurgerJackMusic.Bonus, "Bonus");
+            musicCueNames.Add((int)BurgerJackMusic.DramaticPause, "Dramatic");
+            musicCueNames.Add((int)BurgerJackMusic.IntroHipHop, "IntroHipHop");
+            musicCueNames.Add((int)BurgerJackMusic.IntroDoTheCobra, "IntroDoTheCobra");
+            musicCueNames.Add((int)BurgerJackMusic.OwnerDialog, "OwnerDialog");
+            musicCueNames.Add((int)BurgerJackMusic.OwnerFiring, "OwnerFiring");
+            musicCueNames.Add((int)BurgerJackMusic.ConcertDialog, "ConcertDialog");
+            musicCueNames.Add((int)BurgerJackMusic.AlbumLoop, "AlbumLoop");
+
+            // Sound cue names names:
+            soundCueNames = new Dictionary<int, string>();
+            soundCueNames.Add((int)BurgerJackSoundEffect.WinJingle, "win");
+            soundCueNames.Add((int)BurgerJackSoundEffect.LoseJingle, "lose");
+            soundCueNames.Add((int)BurgerJackSoundEffect.Take, "take");
+            soundCueNames.Add((int)BurgerJackSoundEffect.Send, "send");
+            soundCueNames.Add((int)BurgerJackSoundEffect.Tap, "tap");
+            soundCueNames.Add((int)BurgerJackSoundEffect.ArenaFlyover, "ArenaFlyover");
+            soundCueNames.Add((int)BurgerJackSoundEffect.ConcertEnd, "ConcertEnd");
+            soundCueNames.Add((int)BurgerJackSoundEffect.OutroJingle, "OutroJingle");
+            soundCueNames.Add((int)BurgerJackSoundEffect.BusEngine, "bus_engine");
+            soundCueNames.Add((int)BurgerJackSoundEffect.Keystrokes, "typing");
+            soundCueNames.Add((int)BurgerJackSoundEffect.Tock, "tock");
+            soundCueNames.Add((int)BurgerJackSoundEffect.PickupChime, "pickup_chime");
+            soundCueNames.Add((int)BurgerJackSoundEffect.BonusArrowMove, "BJ_bonus_arrowmove");
+            soundCueNames.Add((int)BurgerJackSoundEffect.ScoreBeaker, "BJ_ingame_hiscore");
+            soundCueNames.Add((int)BurgerJackSoundEffect.MenuMove, "BJ_menu_move");
+            soundCueNames.Add((int)BurgerJackSoundEffect.MenuAccept, "BJ_menu_click");
+            soundCueNames.Add((int)BurgerJackSoundEffect.CustomerServed, "BJ_ingame_customerserved");
+            soundCueNames.Add((int)BurgerJackSoundEffect.FoodCrash, "BJ_ingame_foodcrash");
+            soundCueNames.Add((int)BurgerJackSoundEffect.FoodBack, "BJ_ingame_foodback");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroWow, "intro_wow");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroIDreamGlimmer, "intro_idreamglimmer");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroDisappoint, "intro_disappoint");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroIdeaGlimmer, "intro_ideaglimmer");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroSignChime, "intro_signchime");
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Loads xnb files, sets up the audio engine, and does all other fun stuff.
+        /// </summary>
+        public void LoadContent()
+        {
+            //
+            // Set up the audio engine, wavebanks, and soundbanks
+            //
+            ae = new AudioEngine("Content/Audio/BurgerJackAudio.xgs");
+            mwb = new WaveBank(ae, "Content/Audio/Music Wave Bank.xwb", 0, 16);
+            msb = new SoundBank(ae, "Content/Audio/Music Sound Bank.xsb");
+            swb = new WaveBank(ae, "Content/Audio/SFX Wave Bank.xwb");
+            ssb = new SoundBank(ae, "Content/Audio/SFX Sound Bank.xsb");
+
+            // Set up categories
+            gameplayCategory = ae.GetCategory("Gameplay");
+            cutsceneCategory = ae.GetCategory("Cutscene");
+            
+            ae.Update();
+        }
+
+        /// <summary>
+        /// Updates the component.
+        /// </summary>
+        public override void Update(GameTime gameTime)
+        {
+            ae.Update();
+            base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// Tells the game to play a music cue.
+        /// </summary>
+        public void PlayMusic(BurgerJackMusic music)
+        {
+            musicCue = msb.GetCue(musicCueNames[(int)music]);
+            musicCue.Play();
+        }
+        
+        public void PauseMusic(){
+            musicCue.Pause();
+        }
+
+        public void ResumeMusic(){
+            musicCue.Resume();
+        }
+
+        public void StopMusic(){
+            musicCue.Stop(AudioStopOptions.AsAuthored);
+        }
+        
+        public void PlaySoundEffect(BurgerJackSoundEffect soundEffect)
+        {
+            ssb.PlayCue(soundCueNames[(int)soundEffect]);
+        }
+
+        /// <summary>
+        /// Sets the gameplay sound effects to be paused.
+        /// </summary>
+        public void PauseGameplaySounds()
+        {
+            gameplayCategory.Pause();
+        }
+
+        /// <summary>
+        /// Sets the gameplay sound effects to be resumed.
+        /// </summary>
+        public void ResumeGameplaySounds()
+        {
+            gameplayCategory.Resume();
+        }
+
+        /// <summary>
+        /// Sets the gameplay sound effects to be stopped.
+        /// </summary>
+        public void StopGameplaySounds()
+        {
+            gameplayCategory.Stop(AudioStopOptions.AsAuthored);
+        }
+
+        public void StopCutsceneSounds()
+        {
+            cutsceneCategory.Stop(AudioStopOptions.Immediate);
+        }
+    }
+}

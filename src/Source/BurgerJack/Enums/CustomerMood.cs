@@ -1,0 +1,11 @@
+namespace BurgerJack
+{
+    public enum CustomerMood
+    {
+        Deciding,
+        Satisfied,
+        Annoyed,
+        Angry,
+        Furious
+    }
+}

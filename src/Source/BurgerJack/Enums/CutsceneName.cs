@@ -1,0 +1,15 @@
+namespace BurgerJack
+{
+    public enum CutsceneName
+    {
+        Intro,
+        FryerFixed,
+        StaringOutWindow,
+        OfficeLunch,
+        IceCreamMachine,
+        BusArrival,
+        ArenaFlyover,
+        Concert,
+        Outro
+    }
+}

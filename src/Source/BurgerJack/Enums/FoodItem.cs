@@ -1,0 +1,13 @@
+namespace BurgerJack
+{
+    public enum FoodItem
+    {
+        Coffee,
+        Coke,
+        Fries,
+        Hamburger,
+        Hashbrown,
+        IceCream,
+        SausageWithEgg
+    }
+}

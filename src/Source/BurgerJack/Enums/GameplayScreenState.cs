@@ -1,0 +1,9 @@
+namespace BurgerJack
+{
+    public enum GameplayScreenState
+    {
+        Intro,
+        Playing,
+        End
+    }
+}

@@ -1,0 +1,9 @@
+namespace BurgerJack
+{
+    public enum TimeOfDay
+    {
+        Morning,
+        Noon,
+        Night
+    }
+}

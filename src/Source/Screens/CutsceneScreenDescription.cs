@@ -1,0 +1,7 @@
+namespace BurgerJack
+{
+    public class CutsceneScreenDescription : BaseScreenDescription
+    {
+        public CutsceneName CutsceneName;
+    }
+}

@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using ScreenSystem;
 #endregion
 
@@ -62,7 +60,7 @@ namespace BurgerJack
                 highlighted = new TextSprite(content.Load<SpriteFont>("GFX/Game_Font/Menu_gray"));
             }
             normal.Text = highlighted.Text = text;
-            normal.OriginPreset = highlighted.OriginPreset = OriginPreset.MiddleCenter;
+            normal.OriginPreset = highlighted.OriginPreset = OriginPreset.Center;
         }
 
         /// <summary>

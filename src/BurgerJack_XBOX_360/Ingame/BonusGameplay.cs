@@ -16,6 +16,7 @@ namespace BurgerJack
         private const float TITLE_FADE = 0.5f;
         private const float INTRO_SECS = 3.0f;
         private const float END_ANIM_DELAY_SECS = 1.0f;
+        private const int NUM_COUNTERS = NUM_ROWS;
 
         private static readonly Vector2[] ARROW_POSITIONS = new Vector2[]
         {
@@ -51,7 +52,7 @@ namespace BurgerJack
         private Sprite noServiceSign;
 
         public BonusGameplay(int initialScore, int previousAttempts, int initialAllowedWaste, int initialAllowedComplaints, TimeOfDay timeOfDay, bool showIceCreamMachine, float arrowBlinkSeconds, int currentScene)
-            : base(TimeSpan.FromSeconds(INTRO_SECS), initialScore, previousAttempts, initialAllowedWaste, initialAllowedComplaints, timeOfDay, showIceCreamMachine, 0, INTRO_SECS, currentScene, false)
+            : base(TimeSpan.FromSeconds(INTRO_SECS), initialScore, previousAttempts, initialAllowedWaste, initialAllowedComplaints, timeOfDay, showIceCreamMachine, 0, NUM_ROWS - 1, currentScene, false)
         {
             this.arrowBlinkSeconds = arrowBlinkSeconds;
             this.currentArrow = 0;
@@ -221,7 +222,7 @@ namespace BurgerJack
             AllowedWaste.Draw(spriteBatch);
             this.Scoreboard.Draw(spriteBatch);
 
-            if (this.GameplayScreenState == GameplayScreenState.IntroPlaying)
+            if (this.GameplayScreenState == GameplayScreenState.Intro)
             {
                 bonusStageText.Draw(spriteBatch);
             }

@@ -43,7 +43,7 @@ namespace BurgerJack
             musicCueNames.Add((int)BurgerJackMusic.Noon, "Noon");
             musicCueNames.Add((int)BurgerJackMusic.Night, "Night");
             musicCueNames.Add((int)BurgerJackMusic.Bonus, "Bonus");
-            musicCueNames.Add((int)BurgerJackMusic.DramaticPause, "Dramatic");
+            musicCueNames.Add((int)BurgerJackMusic.Dramatic, "Dramatic");
             musicCueNames.Add((int)BurgerJackMusic.IntroHipHop, "IntroHipHop");
             musicCueNames.Add((int)BurgerJackMusic.IntroDoTheCobra, "IntroDoTheCobra");
             musicCueNames.Add((int)BurgerJackMusic.OwnerDialog, "OwnerDialog");
@@ -53,29 +53,29 @@ namespace BurgerJack
 
             // Sound cue names names:
             soundCueNames = new Dictionary<int, string>();
-            soundCueNames.Add((int)BurgerJackSoundEffect.WinJingle, "win");
-            soundCueNames.Add((int)BurgerJackSoundEffect.LoseJingle, "lose");
-            soundCueNames.Add((int)BurgerJackSoundEffect.Take, "take");
-            soundCueNames.Add((int)BurgerJackSoundEffect.Send, "send");
-            soundCueNames.Add((int)BurgerJackSoundEffect.Tap, "tap");
+            soundCueNames.Add((int)BurgerJackSoundEffect.WinningJingle, "win");
+            soundCueNames.Add((int)BurgerJackSoundEffect.LosingJingle, "lose");
+            soundCueNames.Add((int)BurgerJackSoundEffect.TakeItem, "take");
+            soundCueNames.Add((int)BurgerJackSoundEffect.TraySlide, "send");
+            soundCueNames.Add((int)BurgerJackSoundEffect.BonusTap, "tap");
             soundCueNames.Add((int)BurgerJackSoundEffect.ArenaFlyover, "ArenaFlyover");
             soundCueNames.Add((int)BurgerJackSoundEffect.ConcertEnd, "ConcertEnd");
             soundCueNames.Add((int)BurgerJackSoundEffect.OutroJingle, "OutroJingle");
-            soundCueNames.Add((int)BurgerJackSoundEffect.BusEngine, "bus_engine");
-            soundCueNames.Add((int)BurgerJackSoundEffect.Keystrokes, "typing");
-            soundCueNames.Add((int)BurgerJackSoundEffect.Tock, "tock");
-            soundCueNames.Add((int)BurgerJackSoundEffect.PickupChime, "pickup_chime");
-            soundCueNames.Add((int)BurgerJackSoundEffect.BonusArrowMove, "BJ_bonus_arrowmove");
-            soundCueNames.Add((int)BurgerJackSoundEffect.ScoreBeaker, "BJ_ingame_hiscore");
-            soundCueNames.Add((int)BurgerJackSoundEffect.MenuMove, "BJ_menu_move");
-            soundCueNames.Add((int)BurgerJackSoundEffect.MenuAccept, "BJ_menu_click");
+            soundCueNames.Add((int)BurgerJackSoundEffect.BusDriving, "bus_engine");
+            soundCueNames.Add((int)BurgerJackSoundEffect.Typing, "typing");
+            soundCueNames.Add((int)BurgerJackSoundEffect.ClockTick, "tock");
+            soundCueNames.Add((int)BurgerJackSoundEffect.CollectBling, "pickup_chime");
+            soundCueNames.Add((int)BurgerJackSoundEffect.BonusArrowChange, "BJ_bonus_arrowmove");
+            soundCueNames.Add((int)BurgerJackSoundEffect.HighScore, "BJ_ingame_hiscore");
+            soundCueNames.Add((int)BurgerJackSoundEffect.MenuHighlight, "BJ_menu_move");
+            soundCueNames.Add((int)BurgerJackSoundEffect.MenuClick, "BJ_menu_click");
             soundCueNames.Add((int)BurgerJackSoundEffect.CustomerServed, "BJ_ingame_customerserved");
-            soundCueNames.Add((int)BurgerJackSoundEffect.FoodCrash, "BJ_ingame_foodcrash");
-            soundCueNames.Add((int)BurgerJackSoundEffect.FoodBack, "BJ_ingame_foodback");
+            soundCueNames.Add((int)BurgerJackSoundEffect.TrayWasted, "BJ_ingame_foodcrash");
+            soundCueNames.Add((int)BurgerJackSoundEffect.ReturnFood, "BJ_ingame_foodback");
             soundCueNames.Add((int)BurgerJackSoundEffect.IntroWow, "intro_wow");
             soundCueNames.Add((int)BurgerJackSoundEffect.IntroIDreamGlimmer, "intro_idreamglimmer");
-            soundCueNames.Add((int)BurgerJackSoundEffect.IntroDisappoint, "intro_disappoint");
-            soundCueNames.Add((int)BurgerJackSoundEffect.IntroIdeaGlimmer, "intro_ideaglimmer");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroDisappointment, "intro_disappoint");
+            soundCueNames.Add((int)BurgerJackSoundEffect.IntroSignGlimmer, "intro_ideaglimmer");
             soundCueNames.Add((int)BurgerJackSoundEffect.IntroSignChime, "intro_signchime");
         }
 

@@ -19,6 +19,9 @@ namespace BurgerJack
 
         private static readonly Vector2 MOUSTACHE_POSITION = new Vector2(1140, 580);        
 
+        private const float DEFAULT_TRANSITION_TIME = BaseCutscene.FADE_DURATION;
+        private const float DEFAULT_DURATION = 3f;
+
         #endregion
 
         #region Fields

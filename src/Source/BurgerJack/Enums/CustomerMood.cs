@@ -6,6 +6,7 @@ namespace BurgerJack
         Satisfied,
         Annoyed,
         Angry,
-        Furious
+        Furious,
+        Complaining
     }
 }

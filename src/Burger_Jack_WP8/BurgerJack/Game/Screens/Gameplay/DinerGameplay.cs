@@ -129,7 +129,7 @@ namespace BurgerJack
             FoodItem[] foodArray;
             if (this.TimeOfDay == TimeOfDay.Morning)
             {
-                foodArray = new FoodItem[4] { FoodItem.Sausage, FoodItem.SausageWithEgg, FoodItem.Hashbrown, FoodItem.IceCream };
+                foodArray = new FoodItem[4] { FoodItem.Coffee, FoodItem.SausageWithEgg, FoodItem.Hashbrown, FoodItem.IceCream };
 
                 grillItem = new Sprite(ScreenManager.Content.Load<Texture2D>("GFX/Ingame/Items/Others/Grill_Egg"));
             }
@@ -192,7 +192,7 @@ namespace BurgerJack
                 heroMopping = new Sprite[2];
                 heroMopping[0] = new Sprite(ScreenManager.Content.Load<Texture2D>("GFX/Ingame/Character_Sprites/Hero/Hero_mopping_01"));
                 heroMopping[1] = new Sprite(ScreenManager.Content.Load<Texture2D>("GFX/Ingame/Character_Sprites/Hero/Hero_mopping_02"));
-                heroMopping[0].OriginPreset = heroMopping[1].OriginPreset = OriginPreset.BottomRight;
+                heroMopping[0].OriginPreset = heroMopping[1].OriginPreset = OriginPreset.LowerRight;
                 heroMopping[0].Position = heroMopping[1].Position = COUNTER_STARTS[mopCounterIndex] + new Vector2(80, 12);
             }
 

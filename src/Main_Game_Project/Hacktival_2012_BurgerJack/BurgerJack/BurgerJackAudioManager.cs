@@ -90,7 +90,7 @@ namespace BurgerJack
             // Set up the audio engine, wavebanks, and soundbanks
             //
             ae = new AudioEngine("Content/Audio/BurgerJackAudio.xgs");
-            mwb = new WaveBank(ae, "Content/Audio/Music Wave Bank.xwb", 0, 16);
+            mwb = new WaveBank(ae, "Content/Audio/Music Wave Bank.xwb"); // MonoGame DesktopGL has no XACT streaming
             msb = new SoundBank(ae, "Content/Audio/Music Sound Bank.xsb");
             swb = new WaveBank(ae, "Content/Audio/SFX Wave Bank.xwb");
             ssb = new SoundBank(ae, "Content/Audio/SFX Sound Bank.xsb");

@@ -52,7 +52,7 @@ namespace BurgerJack
 
             if (!otherScreenHasFocus)
             {
-                if (ScreenState == ScreenState.TransitionOn)
+                if (ScreenState == ScreenState.Active)
                 {
                     duration += gameTime.ElapsedGameTime;
                 }

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using ScreenSystem;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BurgerJack.Tests
+{
+    /// <summary>
+    /// Runs the real BurgerJackGame with game time that the test chooses, and presses keys the way
+    /// the keyboard does. Saves go to a fresh folder each time. Games are not disposed: disposing
+    /// one closes MonoGame's OpenAL device for every later game in the process.
+    /// </summary>
+    public sealed class GameDriver
+    {
+        private static readonly MethodInfo UpdateMethod = typeof(BurgerJackGame).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo KeysField = typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private TimeSpan total;
+
+        public BurgerJackGame Game { get; private set; }
+
+        public ScreenManager Screens
+        {
+            get { return Game.Components.OfType<ScreenManager>().Single(); }
+        }
+
+        public IStorageService Storage
+        {
+            get { return (IStorageService)Game.Services.GetService(typeof(IStorageService)); }
+        }
+
+        public GameScreen Top
+        {
+            get { return Screens.GetScreens().Last(); }
+        }
+
+        public GameDriver(bool trial = true)
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("burgerjack").FullName);
+            Guide.SimulateTrialMode = trial;
+            Game = new BurgerJackGame();
+            Game.RunOneFrame();
+        }
+
+        public void Run(double seconds)
+        {
+            for (double t = 0; t < seconds; t += 0.05)
+            {
+                Step();
+            }
+        }
+
+        public void Step()
+        {
+            TimeSpan elapsed = TimeSpan.FromSeconds(0.05);
+            total += elapsed;
+            UpdateMethod.Invoke(Game, new object[] { new GameTime(total, elapsed) });
+        }
+
+        public void Press(Keys key)
+        {
+            List<Keys> keys = (List<Keys>)KeysField.GetValue(null);
+            keys.Add(key);
+            Step();
+            keys.Remove(key);
+            Step();
+        }
+
+        /// <summary>
+        /// Logo, "Press Start", sign-in and storage, up to the main menu.
+        /// </summary>
+        public MainMenu StartToMainMenu()
+        {
+            Run(7);
+            Press(Keys.Enter);
+            Press(Keys.Enter);
+            Run(1);
+            return (MainMenu)Top;
+        }
+    }
+}

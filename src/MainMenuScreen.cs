@@ -64,6 +64,11 @@ namespace BurgerJack
             MenuEntries.Add(hiScoresEntry);
             MenuEntries.Add(creditsEntry);
             MenuEntries.Add(exitEntry);
+#if DEBUG
+            MainMenuEntry sceneSelectEntry = new MainMenuEntry("Scene Select", true, ScreenManager.Content);
+            sceneSelectEntry.Selected += (s, e) => ScreenManager.AddScreen(new ScreenSelectDebugMenu(), ControllingPlayer);
+            MenuEntries.Add(sceneSelectEntry);
+#endif
 
             // Start playing menu music.
             Audio.PlayMusic(BurgerJackMusic.Menu);

@@ -84,5 +84,33 @@ namespace BurgerJack.Tests
             Run(1);
             return (MainMenu)Top;
         }
+
+        /// <summary>
+        /// From the main menu, through the debug scene menu, to the given scene of the script.
+        /// </summary>
+        public GameScreen StartScene(int scene)
+        {
+            StartToMainMenu();
+            Press(Keys.Up); // Scene Select, the last entry
+            Press(Keys.Enter);
+            Run(1);
+            for (int i = 0; i < scene; i++)
+            {
+                Press(Keys.Down);
+            }
+            Press(Keys.Enter);
+            Run(1);
+            return Top;
+        }
+
+        /// <summary>
+        /// The dialog lines a cutscene's shots will show, in order.
+        /// </summary>
+        public static IEnumerable<string> DialogLines(BaseCutscene cutscene)
+        {
+            FieldInfo shots = typeof(BaseCutscene).GetField("shots", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo line = typeof(BaseDialogShot).GetField("line", BindingFlags.NonPublic | BindingFlags.Instance);
+            return ((IEnumerable<BaseCutsceneShot>)shots.GetValue(cutscene)).OfType<BaseDialogShot>().Select(shot => (string)line.GetValue(shot));
+        }
     }
 }

@@ -66,9 +66,10 @@ namespace BurgerJack.Tests
             GameDriver driver = new GameDriver();
             {
                 driver.StartToMainMenu();
-                driver.Press(Keys.Up);
-                driver.Press(Keys.Up);
-                driver.Press(Keys.Up);
+                for (int i = 0; i < 4; i++)
+                {
+                    driver.Press(Keys.Down);
+                }
                 driver.Press(Keys.Enter); // High Scores
                 driver.Run(1);
                 HighScoresScreen scores = Assert.IsType<HighScoresScreen>(driver.Top);

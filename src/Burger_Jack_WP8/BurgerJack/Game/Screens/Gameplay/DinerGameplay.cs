@@ -484,7 +484,7 @@ namespace BurgerJack
 
             IncrementPreviousAttempts();
 
-            this.NextScreen = CreateGameoverScreen();
+            this.NextScreen = new FailCutscene(FailCutscene.FailType.Waste, CurrentScene, PreviousAttempts, InitialScore, InitialAllowedWaste, InitialAllowedComplaints);
 
             base.TriggerLoss();
         }
@@ -495,7 +495,7 @@ namespace BurgerJack
 
             IncrementPreviousAttempts();
 
-            this.NextScreen = CreateGameoverScreen();
+            this.NextScreen = new FailCutscene(FailCutscene.FailType.Complaint, CurrentScene, PreviousAttempts, InitialScore, InitialAllowedWaste, InitialAllowedComplaints);
 
             base.TriggerLoss();
 

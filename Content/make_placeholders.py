@@ -127,14 +127,14 @@ Ingame/continue_prompt 400x80
 Ingame/controls_hint_popup 700x400
 Ingame/score_tally 900x700
 Ixbero_logo_color 600x300
-Menu/Album/Alex_Marlow 600x400
-Menu/Album/Buy_game 600x400
-Menu/Album/Casey_Brook 600x400
-Menu/Album/Jamie_Rowan 600x400
-Menu/Album/Juanitos 600x400
-Menu/Album/Sam_Fielding 600x400
-Menu/Album/Steep 600x400
-Menu/Album/The_League 600x400
+Menu/Album/Alex_Marlow 400x160
+Menu/Album/Buy_game 600x300
+Menu/Album/Casey_Brook 400x160
+Menu/Album/Jamie_Rowan 400x160
+Menu/Album/Juanitos 400x160
+Menu/Album/Sam_Fielding 400x160
+Menu/Album/Steep 400x160
+Menu/Album/The_League 400x160
 Menu/Album/thankyou 1000x500
 Menu/Controls 1200x500
 Menu/Main_menu_background 1920x1080
@@ -142,7 +142,7 @@ Menu/Menu_background 1920x1080
 Menu/Sell 1200x500
 Menu/Splash_background 1920x1080
 Menu/Xbox_buttons 280x80
-Menu/credits 1400x1600
+Menu/credits 1400x900
 """
 
 FONTS = {  # name: (size, style)

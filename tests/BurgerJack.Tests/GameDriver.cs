@@ -38,12 +38,18 @@ namespace BurgerJack.Tests
 
         public GameScreen Top
         {
-            get { return Screens.GetScreens().Last(); }
+            get { return Screens.GetScreens().LastOrDefault(); }
         }
+
+        /// <summary>
+        /// Where the storage devices keep their folders.
+        /// </summary>
+        public string DataFolder { get; private set; }
 
         public GameDriver(bool trial = true)
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("burgerjack").FullName);
+            DataFolder = Directory.CreateTempSubdirectory("burgerjack").FullName;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
             Guide.SimulateTrialMode = trial;
             Game = new BurgerJackGame();
             Game.RunOneFrame();
@@ -86,6 +92,20 @@ namespace BurgerJack.Tests
         }
 
         /// <summary>
+        /// Moves the menu highlight down the given number of entries and selects that entry.
+        /// </summary>
+        public GameScreen Choose(int entry)
+        {
+            for (int i = 0; i < entry; i++)
+            {
+                Press(Keys.Down);
+            }
+            Press(Keys.Enter);
+            Run(1);
+            return Top;
+        }
+
+        /// <summary>
         /// From the main menu, through the debug scene menu, to the given scene of the script.
         /// </summary>
         public GameScreen StartScene(int scene)
@@ -94,13 +114,7 @@ namespace BurgerJack.Tests
             Press(Keys.Up); // Scene Select, the last entry
             Press(Keys.Enter);
             Run(1);
-            for (int i = 0; i < scene; i++)
-            {
-                Press(Keys.Down);
-            }
-            Press(Keys.Enter);
-            Run(1);
-            return Top;
+            return Choose(scene);
         }
 
         /// <summary>

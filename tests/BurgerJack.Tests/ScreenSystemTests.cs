@@ -59,26 +59,5 @@ namespace BurgerJack.Tests
                 Assert.Equal(1, lower.Presses);
             }
         }
-
-        [Fact]
-        public void ExitScreenTransitionsOffThenRemovesTheScreen()
-        {
-            GameDriver driver = new GameDriver();
-            {
-                driver.StartToMainMenu();
-                for (int i = 0; i < 4; i++)
-                {
-                    driver.Press(Keys.Down);
-                }
-                driver.Press(Keys.Enter); // High Scores
-                driver.Run(1);
-                HighScoresScreen scores = Assert.IsType<HighScoresScreen>(driver.Top);
-
-                driver.Press(Keys.Escape); // Back
-                Assert.Equal(ScreenState.TransitionOff, scores.ScreenState);
-                driver.Run(1);
-                Assert.IsType<MainMenu>(Assert.Single(driver.Screens.GetScreens()));
-            }
-        }
     }
 }

@@ -79,10 +79,10 @@ Ingame/Background/Background_Noon/n2 1920x216
 Ingame/Background/Background_Noon/n3 1920x216
 Ingame/Background/Background_Noon/n4 1920x216
 Ingame/Background/Background_Noon/n5 1920x216
-Ingame/Bonus_Stage/Arrows_Counter/arrow1 120x80
-Ingame/Bonus_Stage/Arrows_Counter/arrow2 120x80
-Ingame/Bonus_Stage/Arrows_Counter/arrow3 120x80
-Ingame/Bonus_Stage/Arrows_Counter/arrow4 120x80
+Ingame/Bonus_Stage/Arrows_Counter/arrow1 120x80 white
+Ingame/Bonus_Stage/Arrows_Counter/arrow2 120x80 white
+Ingame/Bonus_Stage/Arrows_Counter/arrow3 120x80 white
+Ingame/Bonus_Stage/Arrows_Counter/arrow4 120x80 white
 Ingame/Bonus_Stage/Bonus_Legend 600x300
 Ingame/Bonus_Stage/Text_Bonus_Stage 800x150
 Ingame/Character_Sprites/Customers/Customers 664x1005
@@ -177,9 +177,11 @@ def png(path, width, height, rgba):
                 + chunk(b'IDAT', raw) + chunk(b'IEND', b''))
 
 
-def tint(name, translucent):
-    if translucent:
+def tint(name, kind):
+    if kind == 'translucent':
         return (0, 0, 0, 90)
+    if kind == 'white':  # drawn tinted by the code
+        return (255, 255, 255, 255)
     h = hashlib.md5(name.encode()).digest()
     full = name.endswith('background') or 'Background' in name or name.endswith(('street', 'aerial'))
     scale = 0.35 if full else 0.8  # backgrounds stay dark so white text reads on them
@@ -263,7 +265,7 @@ def main():
             continue
         name, size, *rest = entry.split()
         width, height = map(int, size.split('x'))
-        png(f'GFX/{name}.png', width, height, tint(name, bool(rest)))
+        png(f'GFX/{name}.png', width, height, tint(name, rest[0] if rest else None))
         lines += [f'#begin GFX/{name}.png', '/importer:TextureImporter', '/processor:TextureProcessor',
                   '/processorParam:ColorKeyEnabled=False', '/processorParam:PremultiplyAlpha=True',
                   '/processorParam:TextureFormat=Color', f'/build:GFX/{name}.png', '']

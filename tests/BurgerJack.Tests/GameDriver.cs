@@ -20,6 +20,7 @@ namespace BurgerJack.Tests
     public sealed class GameDriver
     {
         private static readonly MethodInfo UpdateMethod = typeof(BurgerJackGame).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly MethodInfo DrawMethod = typeof(BurgerJackGame).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo KeysField = typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static);
 
         private TimeSpan total;
@@ -55,12 +56,16 @@ namespace BurgerJack.Tests
             Game.RunOneFrame();
         }
 
+        /// <summary>
+        /// Plays the given seconds, then draws a frame.
+        /// </summary>
         public void Run(double seconds)
         {
             for (double t = 0; t < seconds; t += 0.05)
             {
                 Step();
             }
+            DrawMethod.Invoke(Game, new object[] { new GameTime(total, TimeSpan.FromSeconds(0.05)) });
         }
 
         public void Step()
@@ -115,6 +120,38 @@ namespace BurgerJack.Tests
             Press(Keys.Enter);
             Run(1);
             return Choose(scene);
+        }
+
+        /// <summary>
+        /// The full game's main menu with a save in storage, then Continue Game.
+        /// </summary>
+        public GameScreen ContinueFrom(Savegame savegame)
+        {
+            StartToMainMenu();
+            Storage.SaveGame(savegame);
+            Press(Keys.Escape);
+            Run(1);
+            Press(Keys.Enter); // the menu loads again, now with Continue Game first
+            Run(1);
+            return Choose(0);
+        }
+
+        /// <summary>
+        /// What a screen keeps to itself, read as the player reads it off the screen.
+        /// </summary>
+        public static T Read<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+                FieldInfo field = type.GetField(name, flags);
+                if (field != null)
+                    return (T)field.GetValue(target);
+                PropertyInfo property = type.GetProperty(name, flags);
+                if (property != null)
+                    return (T)property.GetValue(target);
+            }
+            throw new MissingMemberException(target.GetType().Name, name);
         }
 
         /// <summary>

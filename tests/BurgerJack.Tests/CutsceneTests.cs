@@ -1,0 +1,45 @@
+using System.Linq;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace BurgerJack.Tests
+{
+    public class CutsceneTests
+    {
+        [Theory]
+        [InlineData(0, typeof(IntroCutscene), typeof(DinerGameplay))]
+        [InlineData(3, typeof(FryerCutscene), typeof(DinerGameplay))]
+        [InlineData(6, typeof(WindowCutscene), typeof(DinerGameplay))]
+        [InlineData(8, typeof(OfficeLunchCutscene), typeof(DinerGameplay))]
+        [InlineData(10, typeof(IceCreamMachineCutscene), typeof(DinerGameplay))]
+        [InlineData(13, typeof(BusArrivalCutscene), typeof(DinerGameplay))]
+        [InlineData(15, typeof(ArenaFlyoverCutscene), typeof(DinerGameplay))]
+        [InlineData(17, typeof(ArenaCutscene), typeof(DinerGameplay))]
+        [InlineData(19, typeof(OutroCutscene), typeof(HighScoresScreen))]
+        public void CutscenePlaysItsShotsThenLoadsTheNextScene(int scene, System.Type cutsceneType, System.Type nextType)
+        {
+            GameDriver driver = new GameDriver(false);
+            BaseCutscene cutscene = (BaseCutscene)driver.StartScene(scene);
+            Assert.IsType(cutsceneType, cutscene);
+
+            // Enter moves each waiting dialog on; the other shots play by themselves.
+            for (int second = 0; second < 120 && driver.Screens.GetScreens().Contains(cutscene); second++)
+            {
+                driver.Press(Keys.Enter);
+                driver.Run(1);
+            }
+            Assert.DoesNotContain(cutscene, driver.Screens.GetScreens());
+            Assert.IsType(nextType, driver.Top);
+        }
+
+        [Fact]
+        public void BackspaceSkipsToTheNextScene()
+        {
+            GameDriver driver = new GameDriver();
+            Assert.IsType<IntroCutscene>(driver.StartScene(0));
+            driver.Press(Keys.Back);
+            driver.Run(1);
+            Assert.IsType<DinerGameplay>(Assert.Single(driver.Screens.GetScreens()));
+        }
+    }
+}

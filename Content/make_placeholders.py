@@ -3,7 +3,7 @@
 loads, .spritefont files on DejaVu Sans, Content.mgcb, and silent XACT banks (Audio/) that
 MonoGame's AudioEngine, WaveBank and SoundBank readers accept. None of it is the game's art or
 sound: each texture is one plain fill, each cue plays a short silent wave. Run from Content/."""
-import hashlib, os, struct, zlib
+import hashlib, os, re, struct, zlib
 
 TEXTURES = """
 Cutscenes/Dialog_background 1920x1
@@ -182,7 +182,9 @@ def tint(name, kind):
         return (0, 0, 0, 90)
     if kind == 'white':  # drawn tinted by the code
         return (255, 255, 255, 255)
-    h = hashlib.md5(name.encode()).digest()
+    # a food's big, medium and small icons share their tint, so orders can be read off the screen
+    key = re.sub(r'_(Medium|small)$', '', name.split('/')[-1]) if 'Foodicon' in name else name
+    h = hashlib.md5(key.encode()).digest()
     full = name.endswith('background') or 'Background' in name or name.endswith(('street', 'aerial'))
     scale = 0.35 if full else 0.8  # backgrounds stay dark so white text reads on them
     return (40 + int(h[0] * scale * 0.8), 40 + int(h[1] * scale * 0.8), 40 + int(h[2] * scale * 0.8), 255)

@@ -14,7 +14,7 @@ namespace BurgerJack.Tests
         }
 
         [Fact]
-        public void WastingTraysFiresThePlayerAndContinueReplaysTheLevel()
+        public void WastingTraysFiresThePlayerAndContinueReplaysTheLevelOnceMore()
         {
             GameDriver driver = new GameDriver();
             DinerGameplay level = Assert.IsType<DinerGameplay>(driver.StartScene(1));
@@ -42,6 +42,7 @@ namespace BurgerJack.Tests
             driver.Run(1);
             DinerGameplay retry = Assert.IsType<DinerGameplay>(Assert.Single(driver.Screens.GetScreens()));
             Assert.NotSame(level, retry);
+            Assert.Equal(1, GameDriver.Read<int>(retry, "PreviousAttempts"));
         }
     }
 }

@@ -53,7 +53,7 @@ namespace BurgerJack.Tests
         }
 
         [Fact]
-        public void CustomerReachingTheEndFiresThePlayerWhoRetriesOnceMore()
+        public void CustomerReachingTheEndFiresThePlayer()
         {
             GameDriver driver = new GameDriver();
             driver.StartScene(1);
@@ -62,13 +62,6 @@ namespace BurgerJack.Tests
             driver.Run(25);
             FailCutscene fired = Assert.IsType<FailCutscene>(driver.Top);
             Assert.Contains("Too many unhappy customers", GameDriver.DialogLines(fired).Single());
-
-            driver.Press(Keys.Enter);
-            driver.Run(1);
-            driver.Press(Keys.Enter); // Continue
-            driver.Run(1);
-            DinerGameplay retry = Assert.IsType<DinerGameplay>(driver.Top);
-            Assert.Equal(1, GameDriver.Read<int>(retry, "PreviousAttempts"));
         }
 
         [Theory]

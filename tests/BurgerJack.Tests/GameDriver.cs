@@ -37,6 +37,14 @@ namespace BurgerJack.Tests
             get { return (IStorageService)Game.Services.GetService(typeof(IStorageService)); }
         }
 
+        /// <summary>
+        /// The music cue playing now.
+        /// </summary>
+        public Microsoft.Xna.Framework.Audio.Cue Music
+        {
+            get { return Read<Microsoft.Xna.Framework.Audio.Cue>(Game.Services.GetService(typeof(IBurgerJackAudioService)), "musicCue"); }
+        }
+
         public GameScreen Top
         {
             get { return Screens.GetScreens().LastOrDefault(); }

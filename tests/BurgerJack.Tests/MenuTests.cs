@@ -45,9 +45,11 @@ namespace BurgerJack.Tests
             GameDriver trial = new GameDriver();
             trial.StartToMainMenu();
             Assert.IsType<AlbumSellScreen>(trial.Choose(2));
+            Assert.Equal("AlbumLoop", trial.Music.Name);
             trial.Press(Keys.Escape);
             trial.Run(1);
             Assert.IsType<MainMenu>(trial.Top);
+            Assert.Equal("Menu", trial.Music.Name);
 
             GameDriver full = new GameDriver(false);
             full.StartToMainMenu();

@@ -38,6 +38,7 @@ namespace BurgerJack.Tests
                 driver.Run(1);
                 Assert.IsType<MainMenu>(Assert.Single(driver.Screens.GetScreens()));
                 Assert.Equal(PlayerIndex.One, driver.Top.ControllingPlayer);
+                Assert.Equal("Menu", driver.Music.Name);
             }
         }
 

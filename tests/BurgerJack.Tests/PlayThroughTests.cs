@@ -152,7 +152,8 @@ namespace BurgerJack.Tests
             Assert.IsType<OutroCutscene>(driver.ContinueFrom(new Savegame { NextScene = 19, Score = 5000, AllowedWaste = 1 }));
             driver.Press(Keys.Back);
             driver.Run(1);
-            Assert.IsType<HighScoresScreen>(driver.Top);
+            HighScoresScreen scores = Assert.IsType<HighScoresScreen>(driver.Top);
+            Assert.Equal(Microsoft.Xna.Framework.Color.Yellow, GameDriver.Read<List<TextSprite>>(scores, "gamertagList")[0].Color); // highlighted
             HighScore best = driver.Storage.GetHighScores().First();
             Assert.Equal((Gamer.SignedInGamers[Microsoft.Xna.Framework.PlayerIndex.One].Gamertag, 5000), (best.Gamertag, best.Score));
 

@@ -18,20 +18,22 @@ namespace ScreenSystem
 
         public static void Load(ScreenManager screenManager, bool loadingIsSlow, PlayerIndex? controllingPlayer, params GameScreen[] screensToLoad)
         {
-            foreach (GameScreen screen in screenManager.GetScreens())
-            {
-                screen.ExitScreen();
-            }
+            ExitAll(screenManager);
             screenManager.AddScreen(new LoadingScreen(screensToLoad), controllingPlayer);
         }
 
         public static void ExitGame(ScreenManager screenManager)
         {
+            ExitAll(screenManager);
+            screenManager.Game.Exit();
+        }
+
+        private static void ExitAll(ScreenManager screenManager)
+        {
             foreach (GameScreen screen in screenManager.GetScreens())
             {
                 screen.ExitScreen();
             }
-            screenManager.Game.Exit();
         }
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)

@@ -93,6 +93,15 @@ namespace BurgerJack.Tests
         }
 
         /// <summary>
+        /// Presses a key for the cook, then waits out his animation.
+        /// </summary>
+        public void Act(Keys key)
+        {
+            Press(key);
+            Run(0.6);
+        }
+
+        /// <summary>
         /// Logo, "Press Start", sign-in and storage, up to the main menu.
         /// </summary>
         public MainMenu StartToMainMenu()

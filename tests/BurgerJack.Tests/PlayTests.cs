@@ -25,8 +25,7 @@ namespace BurgerJack.Tests
                 // coffee and sausage together match no order of one item
                 foreach (Keys key in new[] { Keys.C, Keys.Down, Keys.C, Keys.Up, Keys.Z })
                 {
-                    driver.Press(key);
-                    driver.Run(0.6); // the cook's animation
+                    driver.Act(key);
                 }
                 driver.Run(4);
             }

@@ -8,12 +8,6 @@ namespace BurgerJack.Tests
 {
     public class PlayThroughTests
     {
-        private static void Act(GameDriver driver, Keys key)
-        {
-            driver.Press(key);
-            driver.Run(0.6); // the cook's animation
-        }
-
         [Fact]
         public void ServingEveryCustomerWinsTheLevelAndEnterGoesOn()
         {
@@ -32,7 +26,7 @@ namespace BurgerJack.Tests
                 {
                     bool sausage = next.Order.Single() == FoodItem.SausageWithEgg;
                     foreach (Keys key in sausage ? new[] { Keys.Down, Keys.C, Keys.Up, Keys.Z } : new[] { Keys.C, Keys.Z })
-                        Act(driver, key);
+                        driver.Act(key);
                     driver.Run(2);
                 }
                 driver.Run(1);
@@ -89,7 +83,7 @@ namespace BurgerJack.Tests
                 driver.Press(Keys.Z);
                 driver.Run(0.4);
                 if (row < 3)
-                    Act(driver, Keys.Down);
+                    driver.Act(Keys.Down);
             }
             Assert.Equal(arrows, GameDriver.Read<int[]>(bonus, "tappedArrow"));
             Assert.Equal(nextType == typeof(WindowCutscene) && score == 1000 && waste == 1, GameDriver.Read<bool>(bonus, "EndedInLoss"));

@@ -2,6 +2,7 @@
 // devices, which cannot be had for MonoGame. A PC has no device chooser: a save device is a
 // folder under the user's data directory (one per player for PlayerSaveDevice), chosen on the
 // component's next Update after PromptForDevice, and files are read and written for real.
+// Removing a selected device's folder while the game runs is a disconnected device.
 using System;
 using System.IO;
 using System.Reflection;
@@ -50,6 +51,7 @@ namespace EasyStorage
     {
         private readonly string folder;
         private bool promptPending;
+        private bool selected;
 
         public event EventHandler<EventArgs> DeviceSelected;
         public event EventHandler<SaveDeviceEventArgs> DeviceSelectorCanceled;
@@ -88,9 +90,18 @@ namespace EasyStorage
             {
                 promptPending = false;
                 Directory.CreateDirectory(folder);
+                selected = true;
                 if (DeviceSelected != null)
                 {
                     DeviceSelected(this, EventArgs.Empty);
+                }
+            }
+            else if (selected && !Directory.Exists(folder))
+            {
+                selected = false;
+                if (DeviceDisconnected != null)
+                {
+                    DeviceDisconnected(this, new SaveDeviceEventArgs());
                 }
             }
         }

@@ -1,7 +1,8 @@
 // Stand-in for XNA 4's Microsoft.Xna.Framework.GamerServices (Xbox LIVE sign-in, trial and
 // marketplace), which MonoGame does not have. It is not a sign-in or store service: it signs a
 // local profile in under the machine's user name, and the game stays a trial. The marketplace
-// never unlocks it; only a test's own call to SimulateTrialMode may switch the trial off.
+// never unlocks it; only a test's own call to SimulateTrialMode may switch the trial off, and
+// only a test's call to SimulateSignOut signs a player out.
 using System;
 
 namespace Microsoft.Xna.Framework.GamerServices
@@ -12,6 +13,14 @@ namespace Microsoft.Xna.Framework.GamerServices
         /// For tests only: no game code sets it.
         /// </summary>
         public static bool SimulateTrialMode { get; set; } = true;
+
+        /// <summary>
+        /// For tests only: signs the player out, as the console's guide would.
+        /// </summary>
+        public static void SimulateSignOut(PlayerIndex player)
+        {
+            SignedInGamer.SignOut(player);
+        }
 
         public static bool IsTrialMode
         {
@@ -63,6 +72,16 @@ namespace Microsoft.Xna.Framework.GamerServices
         {
             PlayerIndex = playerIndex;
         }
+
+        internal static void SignOut(PlayerIndex player)
+        {
+            SignedInGamer gamer = SignedInGamers[player];
+            SignedInGamers.SignOut(player);
+            if (SignedOut != null)
+            {
+                SignedOut(null, new SignedOutEventArgs(gamer));
+            }
+        }
     }
 
     public class GamerPrivileges
@@ -88,6 +107,11 @@ namespace Microsoft.Xna.Framework.GamerServices
         internal void SignIn(SignedInGamer gamer)
         {
             gamers[(int)gamer.PlayerIndex] = gamer;
+        }
+
+        internal void SignOut(PlayerIndex index)
+        {
+            gamers[(int)index] = null;
         }
     }
 

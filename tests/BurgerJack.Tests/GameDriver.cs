@@ -22,6 +22,7 @@ namespace BurgerJack.Tests
         private static readonly MethodInfo UpdateMethod = typeof(BurgerJackGame).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly MethodInfo DrawMethod = typeof(BurgerJackGame).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo KeysField = typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static);
+        private static readonly List<BurgerJackGame> Games = new List<BurgerJackGame>();
 
         private TimeSpan total;
 
@@ -60,7 +61,10 @@ namespace BurgerJack.Tests
             DataFolder = Directory.CreateTempSubdirectory("burgerjack").FullName;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
             Guide.SimulateTrialMode = trial;
+            // Earlier tests' games stay alive, undisposed; only this one is to hear a sign-out.
+            typeof(SignedInGamer).GetField("SignedOut", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Game = new BurgerJackGame();
+            Games.Add(Game);
             Game.RunOneFrame();
         }
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using ScreenSystem;
@@ -19,6 +20,20 @@ namespace BurgerJack.Tests
             GameDriver driver = new GameDriver();
             driver.StartToMainMenu();
             driver.Press(Keys.Escape);
+            driver.Run(1);
+            Assert.IsType<SplashScreen>(Assert.Single(driver.Screens.GetScreens()));
+        }
+
+        [Fact]
+        public void SigningOutReturnsToTheTitleScreen()
+        {
+            GameDriver driver = new GameDriver();
+            driver.StartToMainMenu();
+            Guide.SimulateSignOut(PlayerIndex.One);
+            driver.Run(1);
+            Assert.EndsWith(" signed out.  \nReturning to title screen.", GameDriver.Read<string>(Assert.IsType<TextMenuPane>(driver.Top), "messageText"));
+
+            driver.Press(Keys.Enter); // Continue
             driver.Run(1);
             Assert.IsType<SplashScreen>(Assert.Single(driver.Screens.GetScreens()));
         }

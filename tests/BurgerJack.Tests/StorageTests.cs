@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace BurgerJack.Tests
@@ -52,6 +54,20 @@ namespace BurgerJack.Tests
             List<HighScore> table = storage.GetHighScores();
             Assert.Equal(new[] { "B", "C", "A", "--", "--" }, table.Select(row => row.Gamertag));
             Assert.Equal(new[] { 500, 400, 300, 0, 0 }, table.Select(row => row.Score));
+        }
+
+        [Fact]
+        public void RemovingThePlayersFolderReturnsToTheTitleScreen()
+        {
+            GameDriver driver = new GameDriver();
+            driver.StartToMainMenu();
+            Directory.Delete(Directory.GetDirectories(driver.DataFolder, "Player1", SearchOption.AllDirectories).Single(), true);
+            driver.Run(1);
+            Assert.Equal("Your storage device was disconnected.  \nReturning to title screen.", GameDriver.Read<string>(Assert.IsType<TextMenuPane>(driver.Top), "messageText"));
+
+            driver.Press(Keys.Enter); // Continue
+            driver.Run(1);
+            Assert.IsType<SplashScreen>(Assert.Single(driver.Screens.GetScreens()));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -40,6 +41,28 @@ namespace BurgerJack.Tests
             driver.Press(Keys.Back);
             driver.Run(1);
             Assert.IsType<DinerGameplay>(Assert.Single(driver.Screens.GetScreens()));
+        }
+
+        [Fact]
+        public void DialogShowsTheSpeakersNameBeforeTheLine()
+        {
+            GameDriver driver = new GameDriver();
+            BaseCutscene intro = (BaseCutscene)driver.StartScene(0);
+            while (!(GameDriver.Read<BaseCutsceneShot>(intro, "CurrentShot") is BaseDialogShot))
+            {
+                driver.Run(1);
+            }
+            driver.Run(2);
+            BaseDialogShot shot = GameDriver.Read<BaseDialogShot>(intro, "CurrentShot");
+            TextSprite name = GameDriver.Read<TextSprite>(shot, "speakerSprite");
+            TextSprite line = GameDriver.Read<TextSprite>(shot, "lineSprite");
+            Assert.True(name.Position.X < line.Position.X, "the name ends before the line begins");
+
+            // The name's letters are on the screen, in the speaker's colour, left of the line.
+            Rectangle area = new Rectangle((int)(name.Position.X - name.Size.X), (int)name.Position.Y, (int)name.Size.X, (int)name.Size.Y);
+            Color[] pixels = new Color[area.Width * area.Height];
+            driver.Game.GraphicsDevice.GetBackBufferData(area, pixels, 0, pixels.Length);
+            Assert.Contains(BaseCutscene.GetSpeakerColor(GameDriver.Read<BaseCutscene.Speakers>(shot, "speaker")), pixels);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace BurgerJack
             speakerSprite = new TextSprite(content.Load<SpriteFont>("GFX/Game_Font/Scene_Font"));
             speakerSprite.Color = BaseCutscene.GetSpeakerColor(speaker);
             speakerSprite.OriginPreset = OriginPreset.UpperRight;
-            speakerSprite.Position = new Vector2(350, 
+            speakerSprite.Position = new Vector2(280, 
                 (location == DialogLocation.Top) ? 100 : (980 - lineSprite.Size.Y));
             speakerSprite.Text = BaseCutscene.GetSpeakerName(speaker);
 
@@ -108,6 +108,7 @@ namespace BurgerJack
         public override void DrawOverlay(SpriteBatch spriteBatch)
         {
             dialogBackground.Draw(spriteBatch);
+            speakerSprite.Draw(spriteBatch);
             lineSprite.Draw(spriteBatch);
 
             if (WaitForPrompt && TransitioningOff)

@@ -48,7 +48,7 @@ namespace BurgerJack.Tests
         {
             GameDriver driver = new GameDriver();
             BaseCutscene intro = (BaseCutscene)driver.StartScene(0);
-            while (!(GameDriver.Read<BaseCutsceneShot>(intro, "CurrentShot") is BaseDialogShot))
+            for (int second = 0; second < 60 && !(GameDriver.Read<BaseCutsceneShot>(intro, "CurrentShot") is BaseDialogShot); second++)
             {
                 driver.Run(1);
             }

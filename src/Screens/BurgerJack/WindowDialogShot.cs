@@ -137,15 +137,15 @@ namespace BurgerJack
             switch (ownerState)
             {
                 case OwnerState.WalkIn:
-                    float x = MathHelper.Lerp(2400, 1600, (float)Accumulator.TotalSeconds / (float)Duration);
+                    float x = MathHelper.Lerp(2400, 1600, (float)Accumulator.TotalSeconds / Duration);
                     float bobbing = (float)Math.Sin(2 * Math.PI * Accumulator.TotalSeconds - Math.PI / 2);
-                    float y = (8f) * bobbing + 750;
+                    float y = 8f * bobbing + 750;
                     owner.Position = ownerLook.Position = ownerTalk.Position = new Vector2(x, y);
                     break;
                 case OwnerState.WalkOut:
-                    x = MathHelper.Lerp(1600, 2400, (float)Accumulator.TotalSeconds / (float)Duration);
+                    x = MathHelper.Lerp(1600, 2400, (float)Accumulator.TotalSeconds / Duration);
                     bobbing = (float)Math.Sin(2 * Math.PI * Accumulator.TotalSeconds - Math.PI / 2);
-                    y = (8f) * bobbing + 750;
+                    y = 8f * bobbing + 750;
                     owner.Position = ownerLook.Position = ownerTalk.Position = new Vector2(x, y);
                     break;
                 default:

@@ -37,10 +37,9 @@ namespace BurgerJack
         {
             get
             {
-                BaseCutsceneShot shot = null;
                 if (shots != null && shotIndex < shots.Count)
                     return shots[shotIndex];
-                return shot;
+                return null;
             }
         }
 

@@ -27,7 +27,7 @@ namespace BurgerJack
 			set
 			{
 				// set into source rectangle
-				SourceRectangle = new Rectangle[] { frameRectangles[value] }[0];
+				SourceRectangle = frameRectangles[value];
 			}
 		}
 

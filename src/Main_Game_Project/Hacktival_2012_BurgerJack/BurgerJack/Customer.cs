@@ -450,7 +450,7 @@ namespace BurgerJack
                 height -= FRAME_BOTTOMS[customerIndex - 1] + 1;
             }
 
-            return new Rectangle(x, y, (int)FRAME_WIDTHS[customerIndex], height);
+            return new Rectangle(x, y, FRAME_WIDTHS[customerIndex], height);
         }
     }
 }

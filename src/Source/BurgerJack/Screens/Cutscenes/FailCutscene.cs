@@ -13,8 +13,6 @@ namespace BurgerJack
         private const String WASTE_FAIL = "You waste more money than you help me \nmake, boy.  You are fired!";
         private const String COMPLAINT_FAIL = "Too many unhappy customers is bad for \nbusiness, boy.  You are fired!";
 
-        private int sceneForSaveCheck;
-
         public enum FailType
         {
             Waste,
@@ -24,8 +22,6 @@ namespace BurgerJack
         public FailCutscene(FailType failType, int currentScene, int previousAttempts, int initialScore, int allowedWaste, int allowedComplaints) :
             base(currentScene, previousAttempts, initialScore, allowedWaste, allowedComplaints)
         {
-            sceneForSaveCheck = currentScene;
-
             String failMessage = "";
             switch (failType)
             {

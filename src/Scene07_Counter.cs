@@ -37,7 +37,7 @@ namespace BurgerJack
             this.wetFloor = wetFloor;
             this.wetFloorSign = new Sprite(content.Load<Texture2D>("GFX/Ingame/Items/Others/Wet_Floor_Sign"));
             this.wetFloorSign.OriginPreset = OriginPreset.LowerLeft;
-            this.wetFloorSign.Position = startPosition + new Vector2(0, 0);
+            this.wetFloorSign.Position = startPosition;
             this.CustomerCausedFiring = false;
         }
 
@@ -80,7 +80,7 @@ namespace BurgerJack
 
                     bool matchesNow =
                         ((tray.CounterProgress > customer.CounterProgress) &&
-                         (tray.CounterProgress - 0.3f * elapsedSeconds
+                         (tray.CounterProgress - SlidingTray.SPEED * elapsedSeconds
                             <= customer.CounterProgress + customer.Speed * elapsedSeconds));
 
                     if (matchesNow &&

@@ -89,7 +89,7 @@ namespace BurgerJack
 
             // Draw order
             Vector2 iconPosition = this.traySprite.Position - new Vector2(this.traySprite.Size.X, 0) + new Vector2(8, 12);
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Tray.MAX_ITEMS; i++)
             {
                 FoodItem? item = this.Tray.GetItem(i);
 

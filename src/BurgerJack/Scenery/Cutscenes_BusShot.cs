@@ -80,15 +80,15 @@ namespace BurgerJack
             }
 
             // Bus
-            if (Accumulator.TotalSeconds < 4.0f)
+            if (Accumulator.TotalSeconds < BUS_DRIVE)
             {
-                int newX = (int)MathHelper.Lerp(0.0f, 3400.0f, (float)(Accumulator.TotalSeconds / 4.0f));
+                int newX = (int)MathHelper.Lerp(0.0f, 3400.0f, (float)(Accumulator.TotalSeconds / BUS_DRIVE));
 
                 bus.Position = new Vector2(newX, BUS_Y);
             }
-            else if (Accumulator.TotalSeconds < 5.0f)
+            else if (Accumulator.TotalSeconds < BUS_DRIVE + BUS_STOP)
             {
-                int newBusX = (int)MathHelper.Lerp(3400, 3600, 1.0f - (float)Math.Pow(1.0 - (Accumulator.TotalSeconds - 4.0) / 1.0, 2.0f));
+                int newBusX = (int)MathHelper.Lerp(3400, 3600, 1.0f - (float)Math.Pow(1.0 - (Accumulator.TotalSeconds - BUS_DRIVE) / BUS_STOP, 2.0f));
 
                 bus.Position = new Vector2(newBusX, BUS_Y);
             }

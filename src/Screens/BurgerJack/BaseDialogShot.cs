@@ -31,7 +31,7 @@ namespace BurgerJack
         Sprite dialogBackground;
         TextSprite speakerSprite;
         TextSprite lineSprite;
-        Sprite nextPompt;
+        Sprite nextPrompt;
 
         #endregion
         #region Initialization
@@ -92,7 +92,7 @@ namespace BurgerJack
             dialogBackground.Position = new Vector2(0, (location == DialogLocation.Top) ? 100 : 980);
             dialogBackground.Scale = new Vector2(1, lineSprite.Size.Y);
 
-            nextPompt = new Sprite(content.Load<Texture2D>("GFX/Cutscenes/next_prompt"));
+            nextPrompt = new Sprite(content.Load<Texture2D>("GFX/Cutscenes/next_prompt"));
         }
 
    
@@ -115,15 +115,15 @@ namespace BurgerJack
             {
                 if (location == DialogLocation.Top)
                 {
-                    nextPompt.OriginPreset = OriginPreset.LowerRight;
-                    nextPompt.Position = new Vector2(1720, 980);
+                    nextPrompt.OriginPreset = OriginPreset.LowerRight;
+                    nextPrompt.Position = new Vector2(1720, 980);
                 }
                 else
                 {
-                    nextPompt.OriginPreset = OriginPreset.UpperRight;
-                    nextPompt.Position = new Vector2(1720, 100);
+                    nextPrompt.OriginPreset = OriginPreset.UpperRight;
+                    nextPrompt.Position = new Vector2(1720, 100);
                 }
-                nextPompt.Draw(spriteBatch);
+                nextPrompt.Draw(spriteBatch);
             }
 
             base.DrawOverlay(spriteBatch);

@@ -74,8 +74,8 @@ namespace BurgerJack
         {
             base.Update(gameTime);
 
-            float hx = 18 * (float)Math.Sin(9.42477822303772 * Accumulator.TotalSeconds);
-            float hy = 6 * (float)Math.Sin(9.42477822303772 * 2 * Accumulator.TotalSeconds);
+            float hx = 18 * (float)Math.Sin(3.0 * MathHelper.Pi * Accumulator.TotalSeconds);
+            float hy = 6 * (float)Math.Sin(3.0 * MathHelper.Pi * 2 * Accumulator.TotalSeconds);
             hands.Position = new Vector2(630 + hx, 796 + hy);
 
             if (!soundPlayed)

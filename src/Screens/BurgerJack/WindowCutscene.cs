@@ -104,25 +104,25 @@ namespace BurgerJack
                 float bobbing;
 
                 // left 1
-                bobbing = (float)Math.Sin(12.56637096405029 * accumulator.TotalSeconds - MathHelper.PiOver2);
-                y = (4f) * bobbing + 360;
+                bobbing = (float)Math.Sin(4.0 * MathHelper.Pi * accumulator.TotalSeconds - MathHelper.PiOver2);
+                y = 4f * bobbing + 360;
                 pedestrians[0].Position = Vector2.Lerp(new Vector2(1600, y), new Vector2(-800, y),
                     (float)accumulator.TotalSeconds % 11f / 11f);
 
                 // left 2
-                bobbing = (float)Math.Sin((9.42477822303772) * accumulator.TotalSeconds - MathHelper.PiOver4);
-                y = (4f) * bobbing + 370;
+                bobbing = (float)Math.Sin(3.0 * MathHelper.Pi * accumulator.TotalSeconds - MathHelper.PiOver4);
+                y = 4f * bobbing + 370;
                 pedestrians[1].Position = Vector2.Lerp(new Vector2(1800, y), new Vector2(-400, y),
                     (float)accumulator.TotalSeconds % 19f / 19f);
 
                 // left 3
-                y = (2f) * bobbing + 370;
+                y = 2f * bobbing + 370;
                 pedestrians[2].Position = Vector2.Lerp(new Vector2(1700, y), new Vector2(-500, y),
                     (float)accumulator.TotalSeconds % 19f / 19f);
 
                 // right 1
-                bobbing = (float)Math.Sin((12.56637096405029) * accumulator.TotalSeconds - MathHelper.PiOver2);
-                y = (4f) * bobbing + 380;
+                bobbing = (float)Math.Sin(4.0 * MathHelper.Pi * accumulator.TotalSeconds - MathHelper.PiOver2);
+                y = 4f * bobbing + 380;
                 pedestrians[3].Position = Vector2.Lerp(new Vector2(-700, y), new Vector2(1800, y),
                     (float)accumulator.TotalSeconds % 13f / 13f);
             }

@@ -183,13 +183,13 @@ namespace BurgerJack
                 case 0:
                     cookSprite.Frame = 0;
                     rowPosition = MathHelper.Lerp(RowIndex - 1, RowIndex,
-                        (float)((double)WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
+                        (float)(WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
                     trayOffsetIndex = 1;
                     break;
                 case 1:
                     cookSprite.Frame = 1;
                     rowPosition = MathHelper.Lerp(RowIndex - 1, RowIndex,
-                        (float)((double)WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
+                        (float)(WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
                     trayOffsetIndex = 2;
                     break;
                 case 2:
@@ -210,13 +210,13 @@ namespace BurgerJack
                 case 0:
                     cookSprite.Frame = 2;
                     rowPosition = MathHelper.Lerp(RowIndex + 1, RowIndex,
-                        (float)((double)WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
+                        (float)(WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
                     facingAway = true;
                     break;
                 case 1:
                     cookSprite.Frame = 3;
                     rowPosition = MathHelper.Lerp(RowIndex + 1, RowIndex,
-                        (float)((double)WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
+                        (float)(WALK_FPS * animationAccumulator.TotalSeconds / 2.0));
                     facingAway = true;
                     break;
                 case 2:
@@ -324,7 +324,7 @@ namespace BurgerJack
             if (this.iconManager != null && !this.facingAway)
             {
                 Vector2 trayPosition = cookSprite.Position + TRAY_OFFSETS[trayOffsetIndex];
-                for (int index = 0; index < 3; index++)
+                for (int index = 0; index < Tray.MAX_ITEMS; index++)
                 {
                     FoodItem? item = tray.GetItem(index);
                     if (item != null)
@@ -342,7 +342,7 @@ namespace BurgerJack
         // This function draws the burger tray items on top of the UI.
         public void DrawTrayContentsIcons(SpriteBatch spriteBatch)
         {
-            for (int i = 0, traySpot = 0; i < 3; i++)
+            for (int i = 0, traySpot = 0; i < Tray.MAX_ITEMS; i++)
             {
                 trayContentsCircleSprites[i].Draw(spriteBatch);
                 FoodItem? item = tray.GetItem(i);

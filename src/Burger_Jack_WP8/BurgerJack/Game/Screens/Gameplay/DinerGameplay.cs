@@ -38,7 +38,7 @@ namespace BurgerJack
             initialAllowedWaste,
             initialAllowedComplaints,
             timeOfDay,
-            countersOpen == 4,
+            countersOpen == NUM_ROWS,
             countersOpen,
             Math.Max(countersOpen, foodStationsOpen) - 1,
             currentScene,
@@ -143,9 +143,9 @@ namespace BurgerJack
             grillItem.Position = new Vector2(1570, 510);
             grillItem.OriginPreset = OriginPreset.Center;
 
-            counters = new Counter[4];
-            foodStations = new FoodStation[4];
-            for (int i = 0; i < 4; ++i)
+            counters = new Counter[NUM_ROWS];
+            foodStations = new FoodStation[NUM_ROWS];
+            for (int i = 0; i < NUM_ROWS; ++i)
             {
                 Vector2 standardCounterPosition = new Vector2(
                     (COUNTER_ENDS[i].X - COUNTER_STARTS[i].X) / 2 + (i % 2 == 0 ? 300 : -300),
@@ -177,7 +177,7 @@ namespace BurgerJack
 
             int mopCounterIndex = -1;
             mopDuringIntro = false;
-            for (int counterIndex = 0; counterIndex < 4; ++counterIndex)
+            for (int counterIndex = 0; counterIndex < NUM_ROWS; ++counterIndex)
             {
                 if (countersWet[counterIndex])
                 {
@@ -356,7 +356,7 @@ namespace BurgerJack
             if (!hintPopupVisible)
             {
                 customersInPlay = 0;
-                for (int counterIndex = 0; counterIndex < 4; ++counterIndex)
+                for (int counterIndex = 0; counterIndex < NUM_ROWS; ++counterIndex)
                 {
                     counters[counterIndex].Update(gameTime);
                     customersInPlay += counters[counterIndex].FindCustomersInPlayCount();
@@ -379,7 +379,7 @@ namespace BurgerJack
             {
                 BackgroundSprites[0].Draw(spriteBatch);
 
-                for (int i = 0; i < 4; ++i)
+                for (int i = 0; i < NUM_ROWS; ++i)
                 {
                     counters[i].DrawBG(spriteBatch);
                     BackgroundSprites[1 + i].Draw(spriteBatch);
@@ -395,7 +395,7 @@ namespace BurgerJack
                     Cook.Draw(spriteBatch);
                 }
 
-                for (int i = 0; i < 4; ++i)
+                for (int i = 0; i < NUM_ROWS; ++i)
                 {
                     counters[i].DrawFG(spriteBatch);
                 }
@@ -413,7 +413,7 @@ namespace BurgerJack
 
                 Cook.DrawTrayContentsIcons(spriteBatch);
 
-                for (int i = 0; i < 4; ++i)
+                for (int i = 0; i < NUM_ROWS; ++i)
                 {
                     foodStations[i].Draw(spriteBatch);
                 }

@@ -351,7 +351,7 @@ namespace BurgerJack
                 {
                     desiredOrderWidth += iconManager.GetSmallIconSize(order[i]).X;
                 }
-                desiredOrderWidth += (order.Count - 1) * (2 * ORDER_PADDING + plusIcon.HalfSize.X);
+                desiredOrderWidth += (order.Count - 1) * (2 * ORDER_PADDING + 2 * plusIcon.HalfSize.X);
 
                 // Draw order
                 Vector2 iconTopLeft = thoughtBubble.Position + new Vector2(thoughtBubble.HalfSize.X - 0.5f * desiredOrderWidth, -80);

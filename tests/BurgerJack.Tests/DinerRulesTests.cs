@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace BurgerJack.Tests
@@ -10,10 +11,13 @@ namespace BurgerJack.Tests
     {
         private readonly ContentManager content;
         private readonly FoodItemIconSpriteManager icons;
+        private readonly GraphicsDevice graphics;
 
         public DinerRulesTests()
         {
-            content = new GameDriver().Game.Content;
+            BurgerJackGame game = new GameDriver().Game;
+            content = game.Content;
+            graphics = game.GraphicsDevice;
             icons = new FoodItemIconSpriteManager(content);
         }
 
@@ -89,6 +93,21 @@ namespace BurgerJack.Tests
             Assert.Equal(4 * 25, board.ScoreCustomer(Customer(3, 0.95)));
             Assert.Equal(25, board.ScoreCustomer(Customer(1, 0.8)));
             Assert.Equal(2, board.TotalFireBreakerBonuses);
+        }
+
+        [Fact]
+        public void OrderOfTwoItemsIsCentredWhereItsFirstItemAloneIs()
+        {
+            Sprite[] small = GameDriver.Read<Sprite[]>(icons, "smallIcons");
+            Sprite coffee = small[(int)FoodItem.Coffee];
+            Sprite sausage = small[(int)FoodItem.SausageWithEgg];
+            SpriteBatch batch = new SpriteBatch(graphics);
+            batch.Begin();
+            Customer(0, 0.3, false, FoodItem.Coffee).DrawFG(CustomerMood.Satisfied, true, 0, false, false, batch);
+            float alone = coffee.Position.X;
+            Customer(0, 0.3, false, FoodItem.Coffee, FoodItem.SausageWithEgg).DrawFG(CustomerMood.Satisfied, true, 0, false, false, batch);
+            batch.End();
+            Assert.Equal(alone, (coffee.Position.X - coffee.HalfSize.X + sausage.Position.X + sausage.HalfSize.X) / 2, 3);
         }
 
         [Fact]

@@ -121,7 +121,7 @@ namespace BurgerJack
                 else
                 {
                     this.ownerMoustache.Position = MOUSTACHE_POSITION;
-                    this.ownerMouth.Color = Color.Transparent;
+                    this.ownerMouth.Color = Color.White;
                     this.ownerMouthOpen.Color = Color.Transparent;
                     this.ownerMouthHappy.Color = Color.White;
                 }
@@ -129,7 +129,7 @@ namespace BurgerJack
             else
             {
                 this.ownerMoustache.Position = MOUSTACHE_POSITION;
-                this.ownerMouth.Color = Color.Transparent;
+                this.ownerMouth.Color = Color.White;
                 this.ownerMouthOpen.Color = Color.Transparent;
                 this.ownerMouthHappy.Color = Color.White;
             }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -63,6 +64,29 @@ namespace BurgerJack.Tests
             Color[] pixels = new Color[area.Width * area.Height];
             driver.Game.GraphicsDevice.GetBackBufferData(area, pixels, 0, pixels.Length);
             Assert.Contains(BaseCutscene.GetSpeakerColor(GameDriver.Read<BaseCutscene.Speakers>(shot, "speaker")), pixels);
+        }
+
+        [Fact]
+        public void OwnerKeepsHisMouthWhileJackAnswers()
+        {
+            GameDriver driver = new GameDriver();
+            BaseCutscene intro = (BaseCutscene)driver.StartScene(0);
+            OwnerDialogShot shot = null;
+            for (int second = 0; second < 120 && (shot == null || GameDriver.Read<bool>(shot, "ownerSpeaking")); second++)
+            {
+                driver.Press(Keys.Enter);
+                driver.Run(1);
+                shot = GameDriver.Read<BaseCutsceneShot>(intro, "CurrentShot") as OwnerDialogShot;
+            }
+
+            // His closed mouth is on the screen, in its own colour.
+            Sprite mouth = GameDriver.Read<Sprite>(shot, "ownerMouth");
+            Color[] colour = new Color[1];
+            GameDriver.Read<Texture2D>(mouth, "texture").GetData(0, new Rectangle(0, 0, 1, 1), colour, 0, 1);
+            Rectangle area = new Rectangle((int)mouth.Position.X, (int)mouth.Position.Y, (int)mouth.Size.X, (int)mouth.Size.Y);
+            Color[] pixels = new Color[area.Width * area.Height];
+            driver.Game.GraphicsDevice.GetBackBufferData(area, pixels, 0, pixels.Length);
+            Assert.Contains(colour[0], pixels);
         }
     }
 }

@@ -137,7 +137,7 @@ namespace BurgerJack
             {
                 bonusStageText.Scale +=
                     new Vector2((float)gameTime.ElapsedGameTime.TotalSeconds);
-                bonusStageText.Color *= MathHelper.Lerp(1.0f, 0.0f,
+                bonusStageText.Color = Color.White * MathHelper.Lerp(1.0f, 0.0f,
                     ((float)this.IntroAccumulator.TotalSeconds - TITLE_DELAY) /
                     TITLE_FADE);
             }

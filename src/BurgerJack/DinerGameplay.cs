@@ -333,7 +333,7 @@ namespace BurgerJack
             if (IntroAccumulator.TotalSeconds >= TITLE_IN + TITLE_DELAY)
             {
                 titleText.Scale += new Vector2((float)gameTime.ElapsedGameTime.TotalSeconds);
-                titleText.Color *= MathHelper.Lerp(1.0f, 0.0f, ((float)IntroAccumulator.TotalSeconds - TITLE_IN - TITLE_DELAY) / TITLE_FADE);
+                titleText.Color = Color.White * MathHelper.Lerp(1.0f, 0.0f, ((float)IntroAccumulator.TotalSeconds - TITLE_IN - TITLE_DELAY) / TITLE_FADE);
             }
             else if (IntroAccumulator.TotalSeconds < TITLE_IN)
             {

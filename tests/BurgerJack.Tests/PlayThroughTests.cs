@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework.GamerServices;
@@ -13,7 +14,11 @@ namespace BurgerJack.Tests
         {
             GameDriver driver = new GameDriver(false);
             DinerGameplay level = Assert.IsType<DinerGameplay>(driver.StartScene(1));
-            driver.Run(18);
+            // Halfway through its fade the title is half seen.
+            for (int step = 0; step < 100 && GameDriver.Read<TimeSpan>(level, "IntroAccumulator").TotalSeconds < 3.25; step++)
+                driver.Step();
+            Assert.InRange(GameDriver.Read<TextSprite>(level, "titleText").Color.A, 100, 155);
+            driver.Run(15);
             Assert.True(GameDriver.Read<bool>(level, "hintPopupVisible")); // the first level's controls hint
             driver.Press(Keys.Enter);
 
@@ -67,7 +72,10 @@ namespace BurgerJack.Tests
         {
             GameDriver driver = new GameDriver(false);
             BonusGameplay bonus = Assert.IsType<BonusGameplay>(driver.ContinueFrom(new Savegame { NextScene = 5, Score = 1000, AllowedWaste = 1 }));
-            driver.Run(3.5);
+            for (int step = 0; step < 100 && GameDriver.Read<TimeSpan>(bonus, "IntroAccumulator").TotalSeconds < 2.75; step++)
+                driver.Step();
+            Assert.InRange(GameDriver.Read<Sprite>(bonus, "bonusStageText").Color.A, 100, 155); // halfway through its fade
+            driver.Run(2);
             for (int row = 0; row < 4; row++)
             {
                 // tap just after the arrows turn to the colour wanted
